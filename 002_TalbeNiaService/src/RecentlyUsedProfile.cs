@@ -37,6 +37,7 @@ namespace TalbeNia.Service
                 if (recentlyKey != null)
                 {
                     string[] valueNames = recentlyKey.GetValueNames();
+                    Array.Sort(valueNames);
 
                     foreach (string valueName in valueNames)
                     {
