@@ -93,7 +93,7 @@ namespace Tests
         public void SelectingAUnitOfAnotherModelSwitchesTheProject()
         {
             ControlLayerService controlLayer = Initialize(true);
-            Start("MasterController.0.0,STR_out_Outdoor_Model,4,0\nIndoor.0.1,T,20,20\nMasterController.1.0,STR_AD_PRODUCT_MODEL_NAME,EHS MONO,0\n");
+            Start("MasterController.0.0,STR_out_Outdoor_Model,4,0\nIndoor.0.1,T,20,20\nMasterController.1.0,STR_AD_PRODUCT_MODEL_NAME,EHS MONO,0\nMasterController.2.0,A,x,0\n");
             Assert.NotEmpty(ServiceManager.ReportDataService.ReportData);
             List<string> changes = new List<string>();
             controlLayer.ControlUnitChanged += (s, e) => changes.Add(e.OldControlUnit + " " + e.NewControlUnit);
@@ -102,9 +102,13 @@ namespace Tests
 
             Assert.Equal(new[] { "MasterController.0.0 MasterController.1.0" }, changes);
             Assert.Equal("EHS Mono Split", ServiceManager.CurrentProject.Name);
-            Assert.Equal(2, ServiceManager.DisplayService.Contents.Count);
-            Assert.Equal(new[] { "MasterController.0.0 0", "MasterController.1.0 0" }, Summary());
+            Assert.Equal(3, ServiceManager.DisplayService.Contents.Count);
+            Assert.Equal(new[] { "MasterController.0.0 0", "MasterController.1.0 0", "MasterController.2.0 0" }, Summary());
             Assert.Empty(ServiceManager.ReportDataService.ReportData);
+
+            // A unit whose model is not known yet keeps the loaded project.
+            controlLayer.setSelectedControlUnit(NAddress.Parse("MasterController.2.0"));
+            Assert.Equal("EHS Mono Split", ServiceManager.CurrentProject.Name);
         }
 
         [Fact]

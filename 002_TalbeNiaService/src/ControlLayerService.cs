@@ -47,7 +47,7 @@ namespace TalbeNia.Service
         public void setSelectedControlUnit(Object controlUnit)
         {
             // A unit matches when its ToString text equals the argument's. A new project is loaded
-            // only when a unit was already selected and its model name differs.
+            // only when a unit was already selected and its model name differs and names a category.
             if (controlUnit is NAddress)
             {
                 bool isChangeProject = false;
@@ -63,8 +63,12 @@ namespace TalbeNia.Service
                             if (old.ModelName != pair.Value.ModelName)//모델명이 틀릴경우
                             {
                                 //프로젝트를 찾는다 
-                                ServiceManager.CurrentProject = this.GetProject(pair.Value.ModelName);
-                                isChangeProject = true;
+                                Project project = this.GetProject(pair.Value.ModelName);
+                                if (project != null)
+                                {
+                                    ServiceManager.CurrentProject = project;
+                                    isChangeProject = true;
+                                }
                             }
                         this.ControlUnitChanged(this, new ControlUnitChangedEventArgs(old, pair.Value));
                     }
