@@ -30,7 +30,7 @@ namespace TalbeNia.Service
 
         #region EventHandler
         public event EventHandler<ControlUnitAddedEventArgs> ControlUnitAdded = delegate { };
-        public event EventHandler<DataEntityEventArgs1> EntityReceived = delegate { };//셀값 처리
+        public event EventHandler<ControlUnitDataEntityEventArgs> EntityReceived = delegate { };//셀값 처리
         public event EventHandler<ControlUnitChangedEventArgs> ControlUnitChanged = delegate { };
         #endregion
 
@@ -226,7 +226,7 @@ namespace TalbeNia.Service
                     controlUnit.ModelName = modelName;
             }
 
-            this.EntityReceived(this, new DataEntityEventArgs1(controlUnit, e.DataEntity));
+            this.EntityReceived(this, new ControlUnitDataEntityEventArgs(controlUnit, e.DataEntity));
         }
 
         /// <summary>

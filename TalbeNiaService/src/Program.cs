@@ -27,7 +27,7 @@ namespace TalbeNia.Service
             {
                 Console.WriteLine("Control unit changed: {0} -> {1}", (object)e.OldControlUnit ?? "-", e.NewControlUnit);
             };
-            controlLayer.EntityReceived += delegate(object sender, DataEntityEventArgs1 e)
+            controlLayer.EntityReceived += delegate(object sender, ControlUnitDataEntityEventArgs e)
             {
                 Console.WriteLine("{0} {1} {2} {3}", (object)e.ControlUnit ?? "-", e.DataEntity.NSenderAddress, e.DataEntity.ID, e.DataEntity.TextValue);
             };

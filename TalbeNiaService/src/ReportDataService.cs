@@ -13,7 +13,7 @@ namespace TalbeNia.Service
 
         public ReportDataService()
         {
-            ServiceManager.ControlLayerService.EntityReceived += new EventHandler<DataEntityEventArgs1>(this.ControlLayerService_EntityReceived);
+            ServiceManager.ControlLayerService.EntityReceived += new EventHandler<ControlUnitDataEntityEventArgs>(this.ControlLayerService_EntityReceived);
         }
 
         public List<DataEntity> ReportData
@@ -21,7 +21,7 @@ namespace TalbeNia.Service
             get { return this._reportData; }
         }
 
-        private void ControlLayerService_EntityReceived(object sender, DataEntityEventArgs1 e)
+        private void ControlLayerService_EntityReceived(object sender, ControlUnitDataEntityEventArgs e)
         {
             if (e.ControlUnit != null && e.ControlUnit == ServiceManager.ControlLayerService.SelectedControlUnit)
             {

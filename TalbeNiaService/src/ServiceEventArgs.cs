@@ -41,11 +41,11 @@ namespace TalbeNia.Service
     /// <summary>
     /// An entity with the control unit of its channel, or null when the channel has none.
     /// </summary>
-    public class DataEntityEventArgs1 : DataEntityEventArgs
+    public class ControlUnitDataEntityEventArgs : DataEntityEventArgs
     {
         private ControlUnit _controlUnit;
 
-        public DataEntityEventArgs1(ControlUnit controlUnit, DataEntity dataEntity)
+        public ControlUnitDataEntityEventArgs(ControlUnit controlUnit, DataEntity dataEntity)
             : base(dataEntity)
         {
             this._controlUnit = controlUnit;
