@@ -138,15 +138,14 @@ namespace SSim
         {
             DB = db;
             WB = wb;
-            double h = 0, pr = 0;
+            double h = 0, rh = 0;
 
             // DB and WB go by ref, so the call may rewrite them; h receives a value that this
             // constructor discards.
-            CAirProp.humid(ref DB, ref WB, 101325d, ref h, ref pr);
+            CAirProp.humid(ref DB, ref WB, 101325d, ref h, ref rh);
             
-           // RH is copied from pr, the humidity output of humid; its scale, fraction or percent,
-           // follows whatever humid returns.
-           RH=pr;
+           // RH is copied from rh, the relative humidity in percent that humid returns.
+           RH=rh;
         }
     }
 }

@@ -43,7 +43,7 @@ namespace TalbeNia.Service
         }
         #endregion
 
-        // Changes the selected ControUnit based on Address
+        // Changes the selected ControlUnit based on Address
         public void setSelectedControlUnit(Object controlUnit)
         {
             // A unit matches when its ToString text equals the argument's. A new project is loaded
@@ -87,7 +87,7 @@ namespace TalbeNia.Service
                     }
                 }
 
-                ServiceManager.ReportDataService.Initialize(); ;
+                ServiceManager.ReportDataService.Initialize();
             }
 
         }
@@ -151,7 +151,7 @@ namespace TalbeNia.Service
                             {
                                 // Code "3" is split by the entity's numeric value, where 15 gives
                                 // the 3HP variant.
-                                if (e.DataEntity.NumericValue == (float)15)
+                                if (e.DataEntity.NumericValue == 15)
                                     modelName = "DVM S Eco 3HP";
                                 else modelName = "DVM S Eco";
                                 break;

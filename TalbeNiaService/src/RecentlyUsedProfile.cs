@@ -114,9 +114,8 @@ namespace TalbeNia.Service
         {
             try
             {
-                RegistryKey currentKey = null;
                 string keyName = @"Software\S-NET pro2\Recently";
-                currentKey = Registry.CurrentUser.OpenSubKey(keyName, true);
+                RegistryKey currentKey = Registry.CurrentUser.OpenSubKey(keyName, true);
 
                 if (currentKey == null)
                 {
