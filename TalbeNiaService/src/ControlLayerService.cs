@@ -44,17 +44,17 @@ namespace TalbeNia.Service
         #endregion
 
         // Changes the selected ControlUnit based on Address
-        public void setSelectedControlUnit(Object controlUnit)
+        public void setSelectedControlUnit(Object address)
         {
             // A unit matches when its ToString text equals the argument's. A new project is loaded
             // only when a unit was already selected and its model name differs and names a category.
-            if (controlUnit is NAddress)
+            if (address is NAddress)
             {
                 bool isChangeProject = false;
 
                 foreach (KeyValuePair<byte, ControlUnit> pair in this._controlUnits)
                 {
-                    if (pair.Value.ToString() == controlUnit.ToString())
+                    if (pair.Value.ToString() == address.ToString())
                     {
                         ControlUnit old = this.SelectedControlUnit;
 
